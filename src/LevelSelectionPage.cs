@@ -168,7 +168,7 @@ public class LevelSelectionPage : MonoBehaviour {
 
                 break;
             case "Play":
-                Application.LoadLevel("Upgrade");
+                Application.LoadLevel("bikeselection");
 
                 break;
         }
@@ -208,7 +208,7 @@ public class LevelSelectionPage : MonoBehaviour {
 	public void watchVideo()
 	{
 		AudioClipManager.Instance.Play(1);
-		GirlGameConfigs.mee.showAnyRewardedVideo (GTARewardType.videoRewardCoins);
+		GirlGameConfigs.mee.showAnyRewardedVideo (GTARewardType.videoRewardCoinsNormal);
 	}
   
 }

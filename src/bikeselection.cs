@@ -140,7 +140,7 @@ public class bikeselection : MonoBehaviour
     public void watchVideo()
     {
         AudioClipManager.Instance.Play(1);
-        GirlGameConfigs.mee.showAnyRewardedVideo(GTARewardType.videoRewardCoins);
+        GirlGameConfigs.mee.showAnyRewardedVideo(GTARewardType.videoRewardCoinsNormal);
     }
 
     public void close_upgradepopup()
