@@ -19,7 +19,7 @@ public static class Game
 			try {
 				Input (line);
 			} catch (Exception e) {
-				Console.WriteLine (e.GetBaseException ());
+				Console.WriteLine (e.GetBaseException ().Message);
 			}
 		}
 	}

@@ -82,9 +82,8 @@ public class GameTests
 	public void TheStoreGoesBackWhereItWasOpened (string page, string scene)
 	{
 		Fresh ();
-		Game.Input ("LevelSelectionPage SelectLevel 1");
-		if (page == "LevelSelectionPage")
-			Game.Input ("bikeselection btnClicked_backpage");
+		if (page == "bikeselection")
+			Game.Input ("LevelSelectionPage SelectLevel 1");
 		Game.Input (page + " open_store");
 		Assert.Equal ("store", Scene);
 		Game.Input ("StorePage close_store");
@@ -114,6 +113,7 @@ public class GameTests
 		Game.Input ("LevelSelectionPage SelectLevel 4");
 		Assert.True (Shown ("bike0") && Shown ("specification0") && !Shown ("bike1"));
 		Assert.Equal ("Available", Text ("DispCost"));
+		Assert.Equal ("0", Text ("TotalCoins"));
 		Engine.Run (1.9f);
 		Assert.False (Shown ("upgradepopupGroup"));
 		Engine.Run (0.1f);
