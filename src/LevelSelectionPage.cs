@@ -200,7 +200,7 @@ public class LevelSelectionPage : MonoBehaviour {
 
 			if (unlockedLevelsCount > k) {
 				Buttons [k].transform.FindChild ("Lock").gameObject.SetActive (false);
-				Buttons [k].transform.FindChild ("playimg").gameObject.SetActive (false);
+				Buttons [k].transform.FindChild ("playimg").gameObject.SetActive (true);
 			}
 		}
 	}

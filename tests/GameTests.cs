@@ -50,8 +50,10 @@ public class GameTests
 		string log = Log (Game.Start);
 		Engine.Run (4);
 		Assert.Equal ("70", Text ("TotalCoins"));
-		for (int level = 1; level <= 15; level++)
+		for (int level = 1; level <= 15; level++) {
 			Assert.Equal (level > 4, Find ("Level" + level).transform.FindChild ("Lock").gameObject.activeSelf);
+			Assert.Equal (level <= 4, Find ("Level" + level).transform.FindChild ("playimg").gameObject.activeSelf);
+		}
 		Assert.Equal (-900f, Find ("levelsObj").transform.localPosition[0]);
 		Assert.Contains ("Audio plays music", log);
 	}
