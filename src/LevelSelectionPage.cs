@@ -77,13 +77,13 @@ public class LevelSelectionPage : MonoBehaviour {
 
 		Debug.Log (PlayerPrefs.GetInt (StoreManager.LevelsUnlock)+"UNLOCKED");
 		for (int i = 0; i < 15; i++) {
-			Debug.Log (nn * i + i * 50+":::::::"+i);
+			Debug.Log (levelWidth * i + i * 50+":::::::"+i);
 
 			// LevelsUnlock counts unlocked levels from 1, so the newest one is index count - 1.
-			// Each step is nn + 50 = 300 units: 4 unlocked gives i = 3 and _pos = 900. If the
+			// Each step is levelWidth + 50 = 300 units: 4 unlocked gives i = 3 and _pos = 900. If the
 			// count is above 15, nothing matches and _pos stays 0.
 			if (PlayerPrefs.GetInt (StoreManager.LevelsUnlock) - 1 == i) {
-				_pos = nn * i + i * 50;
+				_pos = levelWidth * i + i * 50;
 				Debug.Log ( _pos+"::posss::"+i);
 				break;
 			}
@@ -92,7 +92,7 @@ public class LevelSelectionPage : MonoBehaviour {
 
 	float _pos;
 
-	int nn = 250;
+	int levelWidth = 250;
 
 	void animpage()
 	{
