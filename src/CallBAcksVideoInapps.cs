@@ -9,7 +9,7 @@ public class CallBAcksVideoInapps : MonoBehaviour
 	{
 		Debug.LogError ("VideoWatchedCallBacks");
 		if (!watchedFully) return;
-		if (GirlGameConfigs.currentRewardDetrails==GTARewardType.videoRewardCoinsNormal)
+		if (GirlGameConfigs.currentRewardDetails==GTARewardType.videoRewardCoinsNormal)
 			{							
 			AddCoinsCallBack(GirlGameConfigs.mee.videoRewardCoinsToAdd);
 				if (SceneManager.GetActiveScene ().name.Contains ("level")) {
@@ -18,22 +18,22 @@ public class CallBAcksVideoInapps : MonoBehaviour
 					WatchVideoPop.Instance.gameObject.SetActive (true);
 				}
 			}
-			else if(GirlGameConfigs.currentRewardDetrails==GTARewardType.videoRewardCoinsDouble)
+			else if(GirlGameConfigs.currentRewardDetails==GTARewardType.videoRewardCoinsDouble)
 				{
 					AddCoinsCallBack(GirlGameConfigs.mee.videoRewardCoinsToAdd*2);
 				if (WatchVideoPop.Instance) {
 					WatchVideoPop.Instance.CloseMe ();
 				}
 			}
-			else if(GirlGameConfigs.currentRewardDetrails==GTARewardType.unlockWeapon)
+			else if(GirlGameConfigs.currentRewardDetails==GTARewardType.unlockWeapon)
 			{
 
 			}
-			else if(GirlGameConfigs.currentRewardDetrails==GTARewardType.unlockmissions)
+			else if(GirlGameConfigs.currentRewardDetails==GTARewardType.unlockmissions)
 			{
 
 			}
-			else if(GirlGameConfigs.currentRewardDetrails==GTARewardType.fullhealthresume)
+			else if(GirlGameConfigs.currentRewardDetails==GTARewardType.fullhealthresume)
 			{
 				SceneConrtoller.mee.playagainfreeresume ();
 			}

@@ -21,7 +21,7 @@ public class GirlGameConfigs : MonoBehaviour
 	public static string NoAdsDone = "NOADSDONE";
 	public static bool no4Popups;
 
-	public static GTARewardType currentRewardDetrails;
+	public static GTARewardType currentRewardDetails;
 	public static AdsPageType currentPageType;
 
 	void Awake ()
@@ -42,7 +42,7 @@ public class GirlGameConfigs : MonoBehaviour
 
 	public void showAnyRewardedVideo (GTARewardType rewardType)
 	{
-		currentRewardDetrails = rewardType;
+		currentRewardDetails = rewardType;
 		Advertisement.Show ("rewardedVideo", new ShowOptions {
 			resultCallback = result => GetComponent<CallBAcksVideoInapps> ().VideoWatchedCallBacks (result == ShowResult.Finished)
 		});

@@ -103,7 +103,7 @@ public class GameTests
 		Assert.Equal (3 * reward, StoreManager.GET_COINS ());
 		Assert.False (Shown ("WatchVideoPop"));
 
-		GirlGameConfigs.currentRewardDetrails = GTARewardType.videoRewardCoinsNormal;
+		GirlGameConfigs.currentRewardDetails = GTARewardType.videoRewardCoinsNormal;
 		Find ("GirlGameConfigs").GetComponent<CallBAcksVideoInapps> ().VideoWatchedCallBacks (false);
 		Assert.Equal (3 * reward, StoreManager.GET_COINS ());
 	}
