@@ -146,7 +146,7 @@ public class LevelSelectionPage : MonoBehaviour {
 
     void CheckNShowCoins()
     {
-        TotalCoins.text = string.Empty + StoreManager.GET_COINS().ToString();
+        TotalCoins.text = StoreManager.GET_COINS().ToString();
     }
 
     public void open_store()

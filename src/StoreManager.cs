@@ -13,16 +13,12 @@ public class StoreManager : MonoBehaviour {
     /// </summary>
     public static void ADDCOINS(int coins)
     {
-        int c;
-        c = GET_COINS();
-        c += coins;
-        SET_COINS(c);
+        SET_COINS(GET_COINS() + coins);
     }
     
     public static bool CHECK_AND_DEDUCTCOINS(int coins)
     {
-        int c;
-        c = GET_COINS();
+        int c = GET_COINS();
         Debug.Log("coins in store:" + c + "::Deducting:" + coins);
         // A cost equal to the balance is allowed and leaves zero; when the balance is short,
         // nothing is written and false is returned.
@@ -48,8 +44,7 @@ public class StoreManager : MonoBehaviour {
     {
         // init stores 0 for a missing key, so the fallback of 1 below is never returned.
         init();
-        int c = PlayerPrefs.GetInt (KEY_COINS, 1);
-        return c;
+        return PlayerPrefs.GetInt (KEY_COINS, 1);
     }
 
 	public static int oldWeaponIndex;
