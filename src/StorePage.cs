@@ -62,34 +62,34 @@ public class StorePage : MonoBehaviour {
 
     void storeobjsAnim()
     {
-        float a = 0;
+        float animdelay = 0;
         foreach (var go in storeobjs)
         {
             // The offset grows before use, so items start at 0.3s, 0.4s, 0.5s and so on.
-            a += 0.1f;
-            iTween.MoveFrom(go, iTween.Hash("x", -900, "time", 0.4, "delay", 0.2 + a, "easeType", iTween.EaseType.easeOutBack, "islocal", true));
+            animdelay += 0.1f;
+            iTween.MoveFrom(go, iTween.Hash("x", -900, "time", 0.4, "delay", 0.2 + animdelay, "easeType", iTween.EaseType.easeOutBack, "islocal", true));
         }
 
     }
     void lowerbjsanim()
     {
-        float a = 0;
+        float animdelay = 0;
         foreach (var go in otherbtns)
         {
-            a += 0.1f;
+            animdelay += 0.1f;
             // Lower buttons start at 0.5s and upper buttons at 0.7s, so the groups enter in turn
             // after the store items.
-            iTween.MoveFrom(go, iTween.Hash("x", 1000, "time", 0.4, "delay", 0.4+a,"islocal",true, "easeType", iTween.EaseType.easeOutBack));
+            iTween.MoveFrom(go, iTween.Hash("x", 1000, "time", 0.4, "delay", 0.4+animdelay,"islocal",true, "easeType", iTween.EaseType.easeOutBack));
         }
         
     }
     void upperbjsanim()
     {
-        float a = 0;
+        float animdelay = 0;
         foreach (var go in upperbtns)
         {
-            a += 0.1f;
-            iTween.MoveFrom(go, iTween.Hash("x", -1000, "time", 0.4, "delay", 0.6 + a, "islocal", true, "easeType", iTween.EaseType.easeOutBack));
+            animdelay += 0.1f;
+            iTween.MoveFrom(go, iTween.Hash("x", -1000, "time", 0.4, "delay", 0.6 + animdelay, "islocal", true, "easeType", iTween.EaseType.easeOutBack));
         }
         
     }

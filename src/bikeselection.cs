@@ -104,26 +104,26 @@ public class bikeselection : MonoBehaviour
 
     void lowerbjsanim()
     {
-        float i = 0;
+        float animdelay = 0;
 
         foreach (var item in otherbtns)
         {
             print(item.name);
             // Each button starts 0.1 s after the one before it. With three buttons the delays are
             // 1.6, 1.7 and 1.8 s.
-            i += 0.1f;
-            iTween.MoveFrom(item, iTween.Hash("x", -760, "time", 0.4, "delay", 1.5 + i, "easeType", iTween.EaseType.easeOutBack, "islocal", true));
+            animdelay += 0.1f;
+            iTween.MoveFrom(item, iTween.Hash("x", -760, "time", 0.4, "delay", 1.5 + animdelay, "easeType", iTween.EaseType.easeOutBack, "islocal", true));
         }
     }
     void upperbjsanim()
     {
-        float i = 0;
+        float animdelay = 0;
         
         foreach (var item in upperbtns)
         {
 
-            i += 0.1f;
-            iTween.MoveFrom(item, iTween.Hash("x", -750, "time", 0.4, "delay", 1 + i, "easeType", iTween.EaseType.easeOutBack, "islocal", true));
+            animdelay += 0.1f;
+            iTween.MoveFrom(item, iTween.Hash("x", -750, "time", 0.4, "delay", 1 + animdelay, "easeType", iTween.EaseType.easeOutBack, "islocal", true));
         }
     }
 
